@@ -55,6 +55,64 @@ namespace NijigenFiler
 			}
 			ini.ht.Remove("endminute2");
 
+			setAdminList(admin);
+
+			ArrayList pryAry = Util.GetFileList(Util.GetAppPath("data"));
+			for (int i = 0; i < pryAry.Count; i++)
+			{
+				String fnm = pryAry[i].ToString();
+				// Drops the last four characters, e.g. "work.txt" becomes "work"; this assumes
+				// every file in the data folder has a three-letter extension.
+				String tmp = fnm.Substring(0, fnm.Length - 4);
+				cmb_Prj.Items.Add(tmp);
+				cmbAry.Add(tmp);
+			}
+			try
+			{
+				// A first command-line argument names the project and overrides the one saved last
+				// time.
+				if (args.Length > 0 && args[0].Length > 0)
+				{
+					cmb_Prj.Text = args[0];
+				}
+				else
+				{
+					cmb_Prj.Text = admin["cmb_Prj"].ToString();
+				}
+				try
+				{
+					cmbDt.Text = admin["cmbDt"].ToString();
+				}
+				catch { }
+				try
+				{
+					cmbWork.Text = admin["cmbWork"].ToString();
+				}
+				catch { }
+
+
+				txt_new.Text = admin["txt_new"] + "";
+
+			}
+			catch
+			{
+				cmb_Prj.Text = "default";
+			}
+
+			admin["cmb_Prj"] = cmb_Prj;
+			admin["owner"] = this;
+			admin["oyafilter"] = 0;
+			admin["newopen"] = false;
+			admin["refresh"] = true;
+
+
+		}
+		/// <summary>
+		/// Splits the tab-joined list settings of admin into lists; the constructor and FrmConfig
+		/// call it after the settings are read.
+		/// </summary>
+		public static void setAdminList(Hashtable admin)
+		{
 			Hashtable temp = new Hashtable();
 			// Tab-joined settings for the kakucho2*, kakucho3* and send1..send3 keys are split
 			// into lists here; FormClosing joins them back with tabs before the settings are
@@ -119,57 +177,6 @@ namespace NijigenFiler
 					admin["send3"] = a3;
 				}
 			}
-
-
-
-			ArrayList pryAry = Util.GetFileList(Util.GetAppPath("data"));
-			for (int i = 0; i < pryAry.Count; i++)
-			{
-				String fnm = pryAry[i].ToString();
-				// Drops the last four characters, e.g. "work.txt" becomes "work"; this assumes
-				// every file in the data folder has a three-letter extension.
-				String tmp = fnm.Substring(0, fnm.Length - 4);
-				cmb_Prj.Items.Add(tmp);
-				cmbAry.Add(tmp);
-			}
-			try
-			{
-				// A first command-line argument names the project and overrides the one saved last
-				// time.
-				if (args.Length > 0 && args[0].Length > 0)
-				{
-					cmb_Prj.Text = args[0];
-				}
-				else
-				{
-					cmb_Prj.Text = admin["cmb_Prj"].ToString();
-				}
-				try
-				{
-					cmbDt.Text = admin["cmbDt"].ToString();
-				}
-				catch { }
-				try
-				{
-					cmbWork.Text = admin["cmbWork"].ToString();
-				}
-				catch { }
-
-
-				txt_new.Text = admin["txt_new"].ToString();
-
-			}
-			catch
-			{
-				cmb_Prj.Text = "default";
-			}
-
-			admin["cmb_Prj"] = cmb_Prj;
-			admin["owner"] = this;
-			admin["oyafilter"] = 0;
-			admin["newopen"] = false;
-
-
 		}
 		// 
 		// 「開く」ボタン　クリックイベント

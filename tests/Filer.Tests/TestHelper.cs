@@ -1,0 +1,134 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NijigenFiler;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Filer.Tests
+{
+	/// <summary>
+	/// Starts the program's forms as Main does and reaches their private parts by name.
+	/// </summary>
+	static class H
+	{
+		const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+		/// <summary>
+		/// Removes the settings and data files from the program's folder, for a first start.
+		/// </summary>
+		public static void Reset()
+		{
+			string app = Util.GetAppPath();
+			foreach (string f in new[] { "init.ini", "filelist.txt", "memo.txt", "recent.txt", "launch.txt" })
+				File.Delete(Path.Combine(app, f));
+			if (Directory.Exists(Path.Combine(app, "data")))
+				Directory.Delete(Path.Combine(app, "data"), true);
+		}
+
+		public static FrmMain Start(params string[] args)
+		{
+			FrmMain fm = new FrmMain(args);
+			fm.Show();
+			Application.DoEvents();
+			return fm;
+		}
+
+		public static T Get<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, All).GetValue(o);
+		}
+
+		public static object Call(object o, string name, params object[] args)
+		{
+			MethodInfo m = o.GetType().GetMethods(All).First(x => x.Name == name && x.GetParameters().Length == args.Length);
+			return m.Invoke(o, args);
+		}
+
+		public static Hashtable Admin(FrmMain fm)
+		{
+			return Get<Hashtable>(fm, "admin");
+		}
+
+		/// <summary>
+		/// The project's open windows, in the order of their ids.
+		/// </summary>
+		public static Filer1[] Filers(FrmMain fm)
+		{
+			Hashtable ht = Get<Hashtable>(fm, "main_ht");
+			return ht.Keys.Cast<string>().OrderBy(int.Parse).Select(k => (Filer1)ht[k]).Where(f => !f.IsDisposed).ToArray();
+		}
+
+		public static ListView List(Form f)
+		{
+			return Get<ListView>(f, "listView1");
+		}
+
+		public static string[] Names(Form f)
+		{
+			return List(f).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+		}
+
+		public static void Select(Filer1 f, string name)
+		{
+			ListView lv = List(f);
+			lv.SelectedItems.Clear();
+			lv.Items.Cast<ListViewItem>().First(i => i.Text == name).Selected = true;
+			Application.DoEvents();
+		}
+
+		public static void Key(Filer1 f, Keys keys)
+		{
+			Call(f, "listView1_KeyDown", null, new KeyEventArgs(keys));
+		}
+
+		/// <summary>
+		/// Runs act on the next modal form of type T once it is shown, from inside its ShowDialog.
+		/// </summary>
+		public static void OnDialog<T>(Action<T> act) where T : Form
+		{
+			Timer t = new Timer();
+			t.Interval = 50;
+			t.Tick += delegate
+			{
+				T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+				if (dlg == null)
+					return;
+				t.Stop();
+				act(dlg);
+			};
+			t.Start();
+		}
+
+		/// <summary>
+		/// Types text into the dialog's text box and presses its button.
+		/// </summary>
+		public static void Answer<T>(string box, string text, string button) where T : Form
+		{
+			OnDialog<T>(d =>
+			{
+				if (text != null)
+					Get<TextBox>(d, box).Text = text;
+				Get<Button>(d, button).PerformClick();
+			});
+		}
+
+		public static string TempDir()
+		{
+			string d = Path.Combine(Path.GetTempPath(), "filer-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(d);
+			return d;
+		}
+
+		public static string Write(string dir, string name, string text)
+		{
+			string p = Path.Combine(dir, name);
+			File.WriteAllText(p, text);
+			return p;
+		}
+	}
+}
