@@ -87,15 +87,15 @@ namespace Filer.Tests
 		}
 
 		/// <summary>
-		/// Runs act on the next modal form of type T once it is shown, from inside its ShowDialog.
+		/// Runs act on the next modal form of type T (and title) once it is shown, from inside its ShowDialog.
 		/// </summary>
-		public static void OnDialog<T>(Action<T> act) where T : Form
+		public static void OnDialog<T>(Action<T> act, string title = null) where T : Form
 		{
 			Timer t = new Timer();
 			t.Interval = 50;
 			t.Tick += delegate
 			{
-				T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+				T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && (title == null || x.Text == title));
 				if (dlg == null)
 					return;
 				t.Stop();
