@@ -134,8 +134,7 @@ namespace Filer.Tests
 			ToolStripItem send = menu.Items.Cast<ToolStripItem>().First(i => i.Text == "送る");
 			menu.Close();
 			send.PerformClick();
-			for (int i = 0; i < 50 && !File.Exists(marker); i++)
-				System.Threading.Thread.Sleep(100);
+			Assert.True(H.WaitFor(marker));
 			Assert.Equal("arg\n", File.ReadAllText(marker));
 			fm.Close();
 		}

@@ -122,9 +122,7 @@ namespace Filer.Tests
 			H.Call(fm, "BtnConfig_Click", null, EventArgs.Empty);
 			H.Select(w, "run.txt");
 			H.Key(w, Keys.Return);
-			for (int i = 0; i < 50 && !File.Exists(marker); i++)
-				System.Threading.Thread.Sleep(100);
-			Assert.True(File.Exists(marker));
+			Assert.True(H.WaitFor(marker));
 			Assert.Equal("1", H.Get<Label>(w, "lblCnt").Text);
 			Assert.Equal(DateTime.Now.ToString("yyyy/MM/dd"), H.Get<Label>(w, "lbl_LastExecute").Text);
 			Assert.Contains(script, ((ArrayList)H.Admin(fm)["_recent"]).Cast<string>());

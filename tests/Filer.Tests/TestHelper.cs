@@ -26,8 +26,9 @@ namespace Filer.Tests
 			string app = Util.GetAppPath();
 			foreach (string f in new[] { "init.ini", "filelist.txt", "memo.txt", "recent.txt", "launch.txt" })
 				File.Delete(Path.Combine(app, f));
-			if (Directory.Exists(Path.Combine(app, "data")))
-				Directory.Delete(Path.Combine(app, "data"), true);
+			foreach (string d in new[] { Path.Combine(app, "data"), Path.Combine(Path.GetTempPath(), "filer-tests") })
+				if (Directory.Exists(d))
+					Directory.Delete(d, true);
 		}
 
 		public static FrmMain Start(params string[] args)
@@ -122,6 +123,16 @@ namespace Filer.Tests
 			string d = Path.Combine(Path.GetTempPath(), "filer-tests", Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(d);
 			return d;
+		}
+
+		/// <summary>
+		/// Waits up to five seconds for a program that the window started to write a line to a file.
+		/// </summary>
+		public static bool WaitFor(string file)
+		{
+			for (int i = 0; i < 50 && !(File.Exists(file) && File.ReadAllText(file).EndsWith("\n")); i++)
+				System.Threading.Thread.Sleep(100);
+			return File.Exists(file);
 		}
 
 		public static string Write(string dir, string name, string text)

@@ -67,9 +67,7 @@ namespace Filer.Tests
 			Assert.Equal("買い物", w.selectMemo);
 			H.Get<TextBox>(w, "txt_comment").Text = "/bin/sh " + script;
 			H.Call(w, "Btn_Exec_Click", null, EventArgs.Empty);
-			for (int i = 0; i < 50 && !File.Exists(marker); i++)
-				System.Threading.Thread.Sleep(100);
-			Assert.True(File.Exists(marker));
+			Assert.True(H.WaitFor(marker));
 			fm.Close();
 
 			fm = H.Start("p1");
