@@ -14,10 +14,7 @@ namespace Filer.Tests
 			H.Reset();
 			d1 = H.TempDir();
 			d2 = H.TempDir();
-			fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d1);
-			fm.Btn_new_Click_Start(d2);
-			return H.Filers(fm);
+			return H.Open(out fm, d1, d2);
 		}
 
 		static void SelectAll(Filer1 w)
@@ -123,9 +120,7 @@ namespace Filer.Tests
 			string marker = Path.Combine(d, "sent");
 			H.Write(d, "job.sh", "echo \"$1\" > '" + marker + "'\n");
 			File.WriteAllText(Path.Combine(Util.GetAppPath(), "init.ini"), "send1=/bin/sh\r\nsend2=送る\r\nsend3=%s arg\r\n");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			H.Select(w, "job.sh");
 			MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
 			H.Call(w, "listView1_MouseDown", null, right);

@@ -17,9 +17,7 @@ namespace Filer.Tests
 			string d = H.TempDir();
 			string f = H.Write(d, "a.txt", new string('x', 5000));
 			Directory.CreateDirectory(Path.Combine(d, "sub"));
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(f);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, f)[0];
 			Assert.Equal(d, w.gettxtDir());
 			ListViewItem[] items = H.List(w).Items.Cast<ListViewItem>().ToArray();
 			Assert.Equal(new[] { "sub", "a.txt" }, items.Select(i => i.Text));
@@ -36,12 +34,9 @@ namespace Filer.Tests
 			string d1 = H.TempDir(), d2 = H.TempDir();
 			H.Write(d1, "alpha.txt", ""); H.Write(d1, "beta.txt", "");
 			H.Write(d2, "ALPHA2.log", ""); H.Write(d2, "gamma.log", "");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d1);
-			fm.Btn_new_Click_Start(d2);
+			Filer1[] w = H.Open(out FrmMain fm, d1, d2);
 			H.Get<ComboBox>(fm, "cmbWork").SelectedIndex = 1;
 			H.Get<TextBox>(fm, "txt_new").Text = "alpha";
-			Filer1[] w = H.Filers(fm);
 			Assert.Equal(new[] { "alpha.txt" }, H.Names(w[0]));
 			Assert.Equal(new[] { "ALPHA2.log" }, H.Names(w[1]));
 			fm.Close();
@@ -54,9 +49,7 @@ namespace Filer.Tests
 			File.WriteAllText(Path.Combine(Util.GetAppPath(), "init.ini"), "filter.txt=常時\r\nfilterb=チェック時\r\n");
 			string d = H.TempDir();
 			H.Write(d, "a.txt", ""); H.Write(d, "b.txt", ""); H.Write(d, "b.log", "");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			Assert.Equal(new[] { "b.txt" }, H.Names(w));
 			H.Get<CheckBox>(fm, "checkBox1").Checked = false;
 			Assert.Equal(new[] { "a.txt", "b.txt" }, H.Names(w));
@@ -74,9 +67,7 @@ namespace Filer.Tests
 			H.Write(d, "new.txt", "");
 			File.SetLastWriteTime(H.Write(d, "old.txt", ""), DateTime.Now.AddDays(-10));
 			Directory.SetLastWriteTime(Directory.CreateDirectory(Path.Combine(d, "olddir")).FullName, DateTime.Now.AddDays(-10));
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			H.Get<ComboBox>(fm, "cmbDt").SelectedIndex = 2;
 			Assert.Equal(new[] { "olddir", "new.txt" }, H.Names(w));
 			H.Get<CheckBox>(w, "chkF").Checked = false;
@@ -91,9 +82,7 @@ namespace Filer.Tests
 			string d = H.TempDir();
 			H.Write(d, "b.txt", ""); H.Write(d, "c.txt", ""); H.Write(d, "a.txt", "");
 			Directory.CreateDirectory(Path.Combine(d, "z"));
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			Assert.Equal(new[] { "z", "a.txt", "b.txt", "c.txt" }, H.Names(w));
 			H.Call(w, "listView1_ColumnClick", null, new ColumnClickEventArgs(0));
 			Assert.Equal(new[] { "a.txt", "b.txt", "c.txt", "z" }, H.Names(w));
@@ -111,9 +100,7 @@ namespace Filer.Tests
 			string d = H.TempDir();
 			string marker = Path.Combine(d, "ran");
 			string script = H.Write(d, "run.txt", "echo ran > '" + marker + "'\n");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			H.OnDialog<FrmConfig>(c =>
 			{
 				H.Get<TextBox>(c, "txtConfig").Text += "\r\nkakucho1.txt=/bin/sh";
@@ -138,9 +125,7 @@ namespace Filer.Tests
 			string d = H.TempDir();
 			Directory.CreateDirectory(Path.Combine(d, "sub"));
 			H.Write(Path.Combine(d, "sub"), "in.txt", "");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			H.Call(w, "Btn_mode_Click", null, EventArgs.Empty);
 			Assert.Equal(new[] { "..", "sub" }, H.Names(w));
 			H.Select(w, "sub");
@@ -159,9 +144,7 @@ namespace Filer.Tests
 			H.Reset();
 			string d1 = H.TempDir(), d2 = H.TempDir();
 			H.Write(d1, "one.txt", ""); H.Write(d2, "two.txt", "");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d1);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d1)[0];
 			H.Answer<FrmText>("textBox1", d1 + "\r\n" + d2, "btnOK");
 			H.Call(w, "BtnChg_Click", null, EventArgs.Empty);
 			Assert.Equal(d1 + "\t" + d2, w.gettxtDir());
@@ -177,9 +160,7 @@ namespace Filer.Tests
 		{
 			H.Reset();
 			string d = H.TempDir();
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			H.Call(w, "timer1_Tick", null, EventArgs.Empty);
 			H.Write(d, "later.txt", "");
 			H.Call(w, "timer1_Tick", null, EventArgs.Empty);

@@ -17,10 +17,7 @@ namespace Filer.Tests
 			string d1 = H.TempDir(), d2 = H.TempDir();
 			H.Write(d1, "a.txt", "a");
 			H.Write(d2, "日本語の名前.txt", "b");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d1);
-			fm.Btn_new_Click_Start(d2);
-			Filer1[] w = H.Filers(fm);
+			Filer1[] w = H.Open(out FrmMain fm, d1, d2);
 			w[0].SetBounds(150, 160, 300, 200);
 			H.Get<TextBox>(w[0], "txt_comment").Text = "コメント\r\n\t二行目";
 			H.Call(w[1], "listView1_ColumnClick", null, new ColumnClickEventArgs(2));
@@ -42,9 +39,7 @@ namespace Filer.Tests
 		{
 			H.Reset();
 			string d = H.TempDir();
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			fm.project("p2");
 			Assert.True(w.IsDisposed);
 			Assert.Equal("p2", fm.Text);
@@ -59,8 +54,7 @@ namespace Filer.Tests
 		{
 			H.Reset();
 			File.WriteAllText(Path.Combine(Util.GetAppPath(), "init.ini"), "endminute=1\r\n");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(H.TempDir());
+			H.Open(out FrmMain fm, H.TempDir());
 			fm.timer1.Stop();
 			H.Call(fm, "timer1_Tick", null, EventArgs.Empty);
 			Assert.False(fm.IsDisposed);

@@ -39,6 +39,17 @@ namespace Filer.Tests
 			return fm;
 		}
 
+		/// <summary>
+		/// Starts the project p1 and opens a folder window on each folder, as 開く does.
+		/// </summary>
+		public static Filer1[] Open(out FrmMain fm, params string[] dirs)
+		{
+			fm = Start("p1");
+			foreach (string d in dirs)
+				fm.Btn_new_Click_Start(d);
+			return Filers(fm);
+		}
+
 		public static T Get<T>(object o, string name)
 		{
 			return (T)o.GetType().GetField(name, All).GetValue(o);

@@ -14,9 +14,7 @@ namespace Filer.Tests
 		public void MiniHidesTheWindowToATabThatKeepsItsColourAndShowsItAgain()
 		{
 			H.Reset();
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(H.TempDir());
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, H.TempDir())[0];
 			H.Call(w, "btnMini_Click", null, EventArgs.Empty);
 			Assert.False(w.Visible);
 			H.Call(w.fb, "toolStripMenuItem1_Click", new ToolStripMenuItem("Red"), EventArgs.Empty);
@@ -39,10 +37,7 @@ namespace Filer.Tests
 		{
 			H.Reset();
 			string d1 = H.TempDir(), d2 = H.TempDir();
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d1);
-			fm.Btn_new_Click_Start(d2);
-			H.Call(H.Filers(fm)[0], "BtnDel_Click", null, EventArgs.Empty);
+			H.Call(H.Open(out FrmMain fm, d1, d2)[0], "BtnDel_Click", null, EventArgs.Empty);
 			Assert.False(fm.IsDisposed);
 			H.Call(H.Filers(fm)[0], "BtnClose_Click", null, EventArgs.Empty);
 			Assert.True(fm.IsDisposed);
@@ -122,9 +117,7 @@ namespace Filer.Tests
 			string d = H.TempDir();
 			string a = H.Write(d, "a.txt", "first lines of a");
 			H.Write(d, "b.txt", "text of b");
-			FrmMain fm = H.Start("p1");
-			fm.Btn_new_Click_Start(d);
-			Filer1 w = H.Filers(fm)[0];
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			Hashtable admin = H.Admin(fm);
 			H.Select(w, "a.txt");
 			FrmPrev pv = (FrmPrev)admin["FrmPrev"];
