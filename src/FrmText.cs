@@ -24,7 +24,7 @@ namespace NijigenFiler
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
-			retstr = textBox1.Text;
+			retstr = string.Join("\r\n", textBox1.Lines);
 			Close();
 		}
 

@@ -145,7 +145,7 @@ namespace Filer.Tests
 			string d1 = H.TempDir(), d2 = H.TempDir();
 			H.Write(d1, "one.txt", ""); H.Write(d2, "two.txt", "");
 			Filer1 w = H.Open(out FrmMain fm, d1)[0];
-			H.Answer<FrmText>("textBox1", d1 + "\r\n" + d2, "btnOK");
+			H.Answer<FrmText>("textBox1", d1 + "\n" + d2, "btnOK");
 			H.Call(w, "BtnChg_Click", null, EventArgs.Empty);
 			Assert.Equal(d1 + "\t" + d2, w.gettxtDir());
 			Assert.Equal(new[] { "one.txt", "two.txt" }, H.Names(w));
