@@ -1237,6 +1237,7 @@ namespace NijigenFiler
                     contextMenuStrip1.Items.Clear();
                 if (listView1.SelectedItems.Count == 0)
                 {
+                    selectstr = "";
                     ToolStripMenuItem item = new ToolStripMenuItem("フォルダ作成");
                     ToolStripMenuItem item1 = new ToolStripMenuItem("パスをコピー");
                     ToolStripMenuItem item2 = new ToolStripMenuItem("貼付け");
@@ -1418,9 +1419,7 @@ namespace NijigenFiler
             ft.ShowDialog();
             if (ft.retstr.Length > 0)
             {
-                // The existence check uses the typed name as given, while the new folder is
-                // created under the title path.
-                if (!Directory.Exists(ft.retstr))
+                if (!Directory.Exists(System.IO.Path.Combine(this.Text, ft.retstr)))
                 {
                     Directory.CreateDirectory(System.IO.Path.Combine(this.Text, ft.retstr));
                     timer1_Tick(null, null);

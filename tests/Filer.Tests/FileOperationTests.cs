@@ -81,18 +81,43 @@ namespace Filer.Tests
 			fm.Close();
 		}
 
+		static ContextMenuStrip RightClick(Filer1 w)
+		{
+			MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
+			H.Call(w, "listView1_MouseDown", null, right);
+			H.Call(w, "listView1_MouseUp", null, right);
+			ContextMenuStrip menu = H.Get<ContextMenuStrip>(w, "contextMenuStrip1");
+			menu.Close();
+			return menu;
+		}
+
 		[Fact]
-		public void NewFolderFromTheMenuOfAnEmptySpot()
+		public void NewFolderAndCopyPathFromTheMenuOfAnEmptySpot()
 		{
 			FrmMain fm; string d1, d2;
 			Filer1[] w = TwoWindows(out fm, out d1, out d2);
 			H.Answer<FrmText>("textBox1", "", "btnOK");
 			w[0].execute("", "フォルダ作成");
 			Assert.Empty(Directory.GetDirectories(d1));
+			// A name that stands in the working folder, not in the window's folder, is still made there.
+			string cwd = Environment.CurrentDirectory;
+			Directory.CreateDirectory(Path.Combine(d2, "made"));
+			Environment.CurrentDirectory = d2;
 			H.Answer<FrmText>("textBox1", "made", "btnOK");
 			w[0].execute("", "フォルダ作成");
+			Environment.CurrentDirectory = cwd;
 			Assert.True(Directory.Exists(Path.Combine(d1, "made")));
 			Assert.Equal(new[] { "made" }, H.Names(w[0]));
+
+			// After a file's menu, the empty spot's パスをコピー copies the window's folder.
+			H.Write(d1, "a.txt", "");
+			w[0].setdir();
+			H.Select(w[0], "a.txt");
+			RightClick(w[0]);
+			H.List(w[0]).SelectedItems.Clear();
+			Clipboard.SetText("before");
+			RightClick(w[0]).Items.Cast<ToolStripItem>().First(i => i.Text == "パスをコピー").PerformClick();
+			Assert.Equal(d1, Clipboard.GetText());
 			fm.Close();
 		}
 
@@ -122,13 +147,7 @@ namespace Filer.Tests
 			File.WriteAllText(Path.Combine(Util.GetAppPath(), "init.ini"), "send1=/bin/sh\r\nsend2=送る\r\nsend3=%s arg\r\n");
 			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			H.Select(w, "job.sh");
-			MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
-			H.Call(w, "listView1_MouseDown", null, right);
-			H.Call(w, "listView1_MouseUp", null, right);
-			ContextMenuStrip menu = H.Get<ContextMenuStrip>(w, "contextMenuStrip1");
-			ToolStripItem send = menu.Items.Cast<ToolStripItem>().First(i => i.Text == "送る");
-			menu.Close();
-			send.PerformClick();
+			RightClick(w).Items.Cast<ToolStripItem>().First(i => i.Text == "送る").PerformClick();
 			Assert.True(H.WaitFor(marker));
 			Assert.Equal("arg\n", File.ReadAllText(marker));
 			fm.Close();
