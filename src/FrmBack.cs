@@ -122,6 +122,7 @@ namespace NijigenFiler
 			if (x_moveX < 5 && x_moveY < 5)
 			{
 				fm.Visible = true;
+				fm.isvsbl = true;
 				this.Activate();
 				isclose = true;
 			}

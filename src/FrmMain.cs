@@ -695,7 +695,8 @@ namespace NijigenFiler
 			{
 				txt_new.BackColor = Color.White;
 				Btn_new.Enabled = (txt_new.Text.Length > 0);
-				return;
+				if (sender != null)
+					return;
 			}
 			else
 			{

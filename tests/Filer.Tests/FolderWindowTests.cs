@@ -39,6 +39,9 @@ namespace Filer.Tests
 			H.Get<TextBox>(fm, "txt_new").Text = "alpha";
 			Assert.Equal(new[] { "alpha.txt" }, H.Names(w[0]));
 			Assert.Equal(new[] { "ALPHA2.log" }, H.Names(w[1]));
+			H.Get<ComboBox>(fm, "cmbWork").SelectedIndex = 0;
+			Assert.Equal(new[] { "alpha.txt", "beta.txt" }, H.Names(w[0]));
+			Assert.Equal(new[] { "ALPHA2.log", "gamma.log" }, H.Names(w[1]));
 			fm.Close();
 		}
 

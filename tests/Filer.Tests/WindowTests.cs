@@ -14,7 +14,9 @@ namespace Filer.Tests
 		public void MiniHidesTheWindowToATabThatKeepsItsColourAndShowsItAgain()
 		{
 			H.Reset();
-			Filer1 w = H.Open(out FrmMain fm, H.TempDir())[0];
+			string d = H.TempDir();
+			H.Write(d, "a.txt", "");
+			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			H.Call(w, "btnMini_Click", null, EventArgs.Empty);
 			Assert.False(w.Visible);
 			H.Call(w.fb, "toolStripMenuItem1_Click", new ToolStripMenuItem("Red"), EventArgs.Empty);
@@ -29,6 +31,10 @@ namespace Filer.Tests
 			H.Call(w.fb, "FrmBack_MouseDown", null, click);
 			H.Call(w.fb, "FrmBack_MouseClick", null, click);
 			Assert.True(w.Visible);
+			// Shown again, the window is filtered by a search.
+			H.Get<ComboBox>(fm, "cmbWork").SelectedIndex = 1;
+			H.Get<TextBox>(fm, "txt_new").Text = "zzz";
+			Assert.Empty(H.Names(w));
 			fm.Close();
 		}
 
