@@ -864,8 +864,8 @@ namespace NijigenFiler
             execute(this.Text, null);
         }
         /// <summary>
-        /// Switches browse mode. The ".." row is added at index 0 or removed from there, so it must
-        /// stay first in the list.
+        /// Switches browse mode. The ".." row is added at index 0, and removed wherever the sort
+        /// has put it.
         /// </summary>
         private void Btn_mode_Click(object sender, EventArgs e)
         {
@@ -882,7 +882,8 @@ namespace NijigenFiler
             else
             {
                 Btn_mode.BackColor = SystemColors.Control;
-                listView1.Items.RemoveAt(0);
+                foreach (ListViewItem l in listView1.Items)
+                    if (l.Text == "..") { listView1.Items.Remove(l); break; }
             }
         }
             /// <summary>
@@ -962,10 +963,12 @@ namespace NijigenFiler
             {
                 String s = d.LastWriteTime.ToString("yyyy/MM/dd HH:mm");
                 ary.Add(d.Name);
+                ary2.Add(s);
             }
             foreach (FileInfo ff2 in dir.GetFiles())
             {
                 ary.Add(ff2.Name);
+                ary2.Add(ff2.LastWriteTime.ToString("yyyy/MM/dd HH:mm"));
             }
         }
         /// <summary>
@@ -994,8 +997,8 @@ namespace NijigenFiler
                             getAryFile(ref ary, ref ary2, ff);
                         ary.Sort();
 
-                        // A different count, a changed name in sorted order, or any hit in ary2
-                        // causes a reload.
+                        // A different count, a changed name in sorted order, or a listed time
+                        // that is no longer in ary2 causes a reload.
                         if (crntary1.Count != ary.Count)
                         {
                             setdir();
@@ -1004,7 +1007,7 @@ namespace NijigenFiler
                         {
                             foreach (string d in crntary2)
                             {
-                                if (ary2.Contains(d)) { setdir(); break; }
+                                if (!ary2.Contains(d)) { setdir(); break; }
                             }
                             for (int i = 0; i < ary.Count; i++)
                             {
@@ -1409,7 +1412,9 @@ namespace NijigenFiler
             this.selectMemo = newstr;
             txt_comment_change = false;
             this.Text = selectMemo;
-            txt_comment.Text = htMemo[selectMemo].ToString();
+            // A note made in another window after this one loaded is read from the owner's store.
+            datadetail dtlMemo = ((FrmMain)admin["owner"]).dtlMemo;
+            txt_comment.Text = htMemo.ContainsKey(selectMemo) ? htMemo[selectMemo].ToString() : dtlMemo.get_2(dtlMemo.get_0(selectMemo));
             txt_comment_change = true;
         }
 
@@ -1594,7 +1599,10 @@ namespace NijigenFiler
                 }
                 else
                 {
-                    strrr = txt_comment.Lines[txt_comment.GetLineFromCharIndex(txt_comment.SelectionStart)];
+                    // The line is cut from the text around the caret, so wrapped lines and an
+                    // empty note do not shift or overrun the index.
+                    String[] before = txt_comment.Text.Substring(0, txt_comment.SelectionStart).Split("\n".ToCharArray());
+                    strrr = before[before.Length - 1] + txt_comment.Text.Substring(txt_comment.SelectionStart).Split("\r\n".ToCharArray())[0];
                 }
                     if (strrr.Length > 0)
                     {

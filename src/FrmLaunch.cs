@@ -318,7 +318,7 @@ namespace NijigenFiler
 					}
 				}catch{
 					if(listView1.Items.Count>0){
-						execute(listView1.Items[0].ToString());}
+						execute(listView1.Items[0].Text);}
 				}
 			}
 			if(e.KeyCode==Keys.Down){
@@ -357,10 +357,20 @@ namespace NijigenFiler
 					}
 				}
 				if(e.KeyCode==Keys.Delete){
-					int idx=arydata.IndexOf(listView1.SelectedItems[0].Text);
-					if(idx>=0){
-						arydata.RemoveAt(idx);
-						aryLocalLaunch.RemoveAt(idx);
+					// In history mode the row leaves the history; in launcher mode the entry shown,
+					// unbound or bound to the current project (blue), is removed.
+					string t=listView1.SelectedItems[0].Text;
+					if(cmbLaunch.Text.Equals("履歴")){
+						((ArrayList)admin["_recent"]).Remove(t);
+					}else if(cmbLaunch.Text.Equals("ランチャ")){
+						string prj=listView1.SelectedItems[0].ForeColor==Color.Blue?cmb_Prj.Text:"";
+						for(int idx=0;idx<arydata.Count;idx++){
+							if(arydata[idx].Equals(t) && aryLocalLaunch[idx].Equals(prj)){
+								arydata.RemoveAt(idx);
+								aryLocalLaunch.RemoveAt(idx);
+								break;
+							}
+						}
 					}
 					setlist();
 				}
@@ -605,10 +615,10 @@ namespace NijigenFiler
 					}else if(listView1.SelectedItems.Count==1){
 						Clipboard.SetText(str);
 					}else{
-						string cop=Path.Combine(listView1.SelectedItems[0].SubItems[3].Text,listView1.SelectedItems[0].Text);
+						string cop=listView1.SelectedItems[0].Text;
 						for(int i=1;i<listView1.SelectedIndices.Count;i++){
 							cop=cop+"\r\n";
-							cop=cop+Path.Combine(listView1.SelectedItems[i].SubItems[3].Text,listView1.SelectedItems[i].Text);
+							cop=cop+listView1.SelectedItems[i].Text;
 						}
 						Clipboard.SetText(cop);
 					}

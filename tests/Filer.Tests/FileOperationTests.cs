@@ -81,16 +81,6 @@ namespace Filer.Tests
 			fm.Close();
 		}
 
-		static ContextMenuStrip RightClick(Filer1 w)
-		{
-			MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
-			H.Call(w, "listView1_MouseDown", null, right);
-			H.Call(w, "listView1_MouseUp", null, right);
-			ContextMenuStrip menu = H.Get<ContextMenuStrip>(w, "contextMenuStrip1");
-			menu.Close();
-			return menu;
-		}
-
 		[Fact]
 		public void NewFolderAndCopyPathFromTheMenuOfAnEmptySpot()
 		{
@@ -113,10 +103,10 @@ namespace Filer.Tests
 			H.Write(d1, "a.txt", "");
 			w[0].setdir();
 			H.Select(w[0], "a.txt");
-			RightClick(w[0]);
+			H.RightClick(w[0]);
 			H.List(w[0]).SelectedItems.Clear();
 			Clipboard.SetText("before");
-			RightClick(w[0]).Items.Cast<ToolStripItem>().First(i => i.Text == "パスをコピー").PerformClick();
+			H.RightClick(w[0]).Items.Cast<ToolStripItem>().First(i => i.Text == "パスをコピー").PerformClick();
 			Assert.Equal(d1, Clipboard.GetText());
 			fm.Close();
 		}
@@ -147,7 +137,7 @@ namespace Filer.Tests
 			File.WriteAllText(Path.Combine(Util.GetAppPath(), "init.ini"), "send1=/bin/sh\r\nsend2=送る\r\nsend3=%s arg\r\n");
 			Filer1 w = H.Open(out FrmMain fm, d)[0];
 			H.Select(w, "job.sh");
-			RightClick(w).Items.Cast<ToolStripItem>().First(i => i.Text == "送る").PerformClick();
+			H.RightClick(w).Items.Cast<ToolStripItem>().First(i => i.Text == "送る").PerformClick();
 			Assert.True(H.WaitFor(marker));
 			Assert.Equal("arg\n", File.ReadAllText(marker));
 			fm.Close();

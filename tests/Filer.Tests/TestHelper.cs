@@ -93,6 +93,16 @@ namespace Filer.Tests
 			Application.DoEvents();
 		}
 
+		public static ContextMenuStrip RightClick(Form w)
+		{
+			MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
+			Call(w, "listView1_MouseDown", null, right);
+			Call(w, "listView1_MouseUp", null, right);
+			ContextMenuStrip menu = Get<ContextMenuStrip>(w, "contextMenuStrip1");
+			menu.Close();
+			return menu;
+		}
+
 		public static void Key(Filer1 f, Keys keys)
 		{
 			Call(f, "listView1_KeyDown", null, new KeyEventArgs(keys));

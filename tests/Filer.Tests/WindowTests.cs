@@ -66,8 +66,15 @@ namespace Filer.Tests
 			H.Call(w, "BtnChg_Click", null, EventArgs.Empty);
 			Assert.Equal("買い物", w.Text);
 			Assert.Equal("買い物", w.selectMemo);
-			H.Get<TextBox>(w, "txt_comment").Text = "/bin/sh " + script;
+			TextBox note = H.Get<TextBox>(w, "txt_comment");
+			note.Text = "/bin/sh " + script;
 			H.Call(w, "Btn_Exec_Click", null, EventArgs.Empty);
+			Assert.True(H.WaitFor(marker));
+			// F5 runs the line at the caret, also below a line that the box wraps.
+			File.Delete(marker);
+			note.Text = new string('w', 300) + "\r\n/bin/sh " + script;
+			note.SelectionStart = note.Text.Length;
+			H.Call(w, "txt_comment_KeyDown", null, new KeyEventArgs(Keys.F5));
 			Assert.True(H.WaitFor(marker));
 			fm.Close();
 
@@ -75,9 +82,18 @@ namespace Filer.Tests
 			w = H.Filers(fm)[0];
 			Assert.Contains("買い物", H.Names(w));
 			H.Select(w, "買い物");
-			Assert.Equal("/bin/sh " + script, H.Get<TextBox>(w, "txt_comment").Text);
+			Assert.Equal(new string('w', 300) + "\r\n/bin/sh " + script, H.Get<TextBox>(w, "txt_comment").Text);
 			H.Key(w, Keys.Delete);
 			Assert.DoesNotContain("買い物", H.Names(w));
+			// A note made in another window since this one opened is chosen from the 全 list.
+			H.Call(fm, "btnMemo_Click", null, EventArgs.Empty);
+			Filer1 w2 = H.Filers(fm)[1];
+			H.Answer<FrmText>("textBox1", "予定", "btnOK");
+			H.Call(w2, "BtnChg_Click", null, EventArgs.Empty);
+			H.Get<TextBox>(w2, "txt_comment").Text = "明日";
+			H.Call(w, "BtnAll_Click", null, EventArgs.Empty);
+			H.Get<CheckedListBox>(w, "checkedListBox1").SelectedItem = "予定";
+			Assert.Equal("明日", H.Get<TextBox>(w, "txt_comment").Text);
 			fm.Close();
 		}
 
@@ -108,6 +124,22 @@ namespace Filer.Tests
 			fm = H.Start("p1");
 			fl = (FrmLaunch)H.Admin(fm)["FrmLaunch"];
 			Assert.True(fl.Visible);
+			Assert.Equal(new[] { "/bin/true" }, H.Names(fl));
+			// パスをコピー on several history rows copies their paths, a line each.
+			box = H.Get<TextBox>(fl, "textBox1");
+			box.Text = "/bin/false";
+			H.Call(fl, "textBox1_KeyDown", null, new KeyEventArgs(Keys.Return));
+			box.Text = "";
+			foreach (ListViewItem i in H.List(fl).Items)
+				i.Selected = true;
+			H.RightClick(fl).Items.Cast<ToolStripItem>().First(i => i.Text == "パスをコピー").PerformClick();
+			Assert.Equal("/bin/false\r\n/bin/true", Clipboard.GetText());
+			// Delete takes the row out of the history and leaves the launcher entry.
+			H.List(fl).Items[0].Selected = false;
+			H.Call(fl, "listView1_KeyDown", null, new KeyEventArgs(Keys.Delete));
+			Assert.Equal(new[] { "/bin/false" }, H.Names(fl));
+			H.Get<ComboBox>(fl, "cmbLaunch").Text = "ランチャ";
+			fl.setlist();
 			Assert.Equal(new[] { "/bin/true" }, H.Names(fl));
 			H.Call(fm, "BtnLanch_Click", null, EventArgs.Empty);
 			FrmLaunch fl2 = (FrmLaunch)H.Admin(fm)["FrmLaunch2"];
