@@ -53,7 +53,7 @@ namespace NijigenFiler
         /// </summary>
         private int mouse_move = -1;
         private string selectstr = "";
-        private String[] strsss;
+        private String[] dragPaths;
         private Hashtable selecthach = new Hashtable();
         private Hashtable selecthach2 = new Hashtable();
         private System.Windows.Forms.ImageList imageList1;
@@ -322,21 +322,21 @@ namespace NijigenFiler
                             crntary1.Add(aryst[0]);
                             if (Util.istextfilter(aryst[0], strfilter))
                             {
-                                ListViewItem item5 = new ListViewItem(aryst[0]);
-                                item5.SubItems.Add(aryst[1]);
-                                item5.SubItems.Add(aryst[2]);
+                                ListViewItem item = new ListViewItem(aryst[0]);
+                                item.SubItems.Add(aryst[1]);
+                                item.SubItems.Add(aryst[2]);
                                 crntary2.Add(aryst[2]);
-                                item5.SubItems.Add(path);
+                                item.SubItems.Add(path);
                                 // The SEQ column is the kind followed by the name. Sorting on it
                                 // puts folders ("1...") before files ("2..."), and ".." ("00")
                                 // before both.
-                                item5.SubItems.Add(aryst[3] + aryst[0]);
+                                item.SubItems.Add(aryst[3] + aryst[0]);
                                 // The date filter compares "yyyy/MM/dd" strings, whose character
                                 // order matches date order. Names without a dot are treated as
                                 // folders and always pass.
                                 if (txtdt == null || aryst[2].Length < 10 ||txtdt.CompareTo(aryst[2].Substring(0, 10)) <= 0
                                          || !aryst[0].Contains("."))
-                                    listView1.Items.Add(item5);
+                                    listView1.Items.Add(item);
                             }
                         }
                     }
@@ -354,14 +354,14 @@ namespace NijigenFiler
                 {
                     String s = d.LastWriteTime.ToString("yyyy/MM/dd HH:mm");
                     string size = "";
-                    ListViewItem item5 = new ListViewItem(d.Name);
-                    item5.SubItems.Add(size);
-                    item5.ImageIndex = 0;
+                    ListViewItem item = new ListViewItem(d.Name);
+                    item.SubItems.Add(size);
+                    item.ImageIndex = 0;
                     crntary2.Add(s);
-                    item5.SubItems.Add(s);
-                    item5.SubItems.Add(path);
-                    item5.SubItems.Add("1" + d.Name);
-                    listView1.Items.Add(item5);
+                    item.SubItems.Add(s);
+                    item.SubItems.Add(path);
+                    item.SubItems.Add("1" + d.Name);
+                    listView1.Items.Add(item);
                     al.Add(d.Name + "\t" + size + "\t" + s + "\t" + "1");
                 }
                 else
@@ -374,7 +374,7 @@ namespace NijigenFiler
                 crntary1.Add(ff.Name);
                 if (Util.istextfilter(ff.Name, strfilter))
                 {
-                    ListViewItem item5 = new ListViewItem(ff.Name);
+                    ListViewItem item = new ListViewItem(ff.Name);
                     String size = "";
                     // Sizes are whole kilobytes rounded down. Example: 5000 bytes gives "4 KB".
                     // Files of 1024 bytes or less show "1 KB".
@@ -386,12 +386,12 @@ namespace NijigenFiler
                     {
                         size = "1 KB";
                     }
-                    item5.SubItems.Add(size);
+                    item.SubItems.Add(size);
                     String lwt = ff.LastWriteTime.ToString("yyyy/MM/dd HH:mm");
-                    item5.SubItems.Add(lwt);
+                    item.SubItems.Add(lwt);
                     crntary2.Add(lwt);
-                    item5.SubItems.Add(path);
-                    item5.SubItems.Add("2" + ff.Name);
+                    item.SubItems.Add(path);
+                    item.SubItems.Add("2" + ff.Name);
                     // Icons are cached in the image list by extension. A shared icon from iconList
                     // is used first. If the icon cannot be extracted, the item just has no image.
                     if (!(imageList1.Images.Keys.Contains(ff.Extension)))
@@ -412,10 +412,10 @@ namespace NijigenFiler
                         {
                         }
                     }
-                    item5.ImageKey = ff.Extension;
+                    item.ImageKey = ff.Extension;
                     // Files are also listed in ht_IniDir when the date filter hides them.
                     if (txtdt == null || lwt.Length < 10 || txtdt.CompareTo(lwt.Substring(0, 10)) <= 0)
-                        listView1.Items.Add(item5);
+                        listView1.Items.Add(item);
                     al.Add(ff.Name + "\t" + size + "\t" + lwt + "\t" + "2");
                 }
                 else
@@ -464,9 +464,9 @@ namespace NijigenFiler
                     string filter = getFilter("");
                     if (Util.istextfilter(str, filter))
                     {
-                        ListViewItem item5 = new ListViewItem(str);
-                        item5.SubItems.Add(""); item5.SubItems.Add(""); item5.SubItems.Add(""); item5.SubItems.Add("3");
-                        listView1.Items.Insert(0, item5);
+                        ListViewItem item = new ListViewItem(str);
+                        item.SubItems.Add(""); item.SubItems.Add(""); item.SubItems.Add(""); item.SubItems.Add("3");
+                        listView1.Items.Insert(0, item);
                     }
                 }
                 // If no note matches, the title falls back to "メモ".
@@ -546,12 +546,12 @@ namespace NijigenFiler
                 {
                     if (listView1.Items.Count == 0)
                     {
-                        ListViewItem item5 = new ListViewItem("..");
-                        item5.SubItems.Add("");
-                        item5.SubItems.Add("");
-                        item5.SubItems.Add("");
-                        item5.SubItems.Add("00");
-                        listView1.Items.Insert(0, item5);
+                        ListViewItem item = new ListViewItem("..");
+                        item.SubItems.Add("");
+                        item.SubItems.Add("");
+                        item.SubItems.Add("");
+                        item.SubItems.Add("00");
+                        listView1.Items.Insert(0, item);
                     }
                 }
                 FrmMain fm = (FrmMain)admin["owner"];
@@ -872,12 +872,12 @@ namespace NijigenFiler
             if (Btn_mode.BackColor == SystemColors.Control)
             {
                 Btn_mode.BackColor = System.Drawing.Color.Black;
-                ListViewItem item5 = new ListViewItem("..");
-                item5.SubItems.Add("");
-                item5.SubItems.Add("");
-                item5.SubItems.Add("");
-                item5.SubItems.Add("00");
-                listView1.Items.Insert(0, item5);
+                ListViewItem item = new ListViewItem("..");
+                item.SubItems.Add("");
+                item.SubItems.Add("");
+                item.SubItems.Add("");
+                item.SubItems.Add("00");
+                listView1.Items.Insert(0, item);
             }
             else
             {
@@ -913,13 +913,12 @@ namespace NijigenFiler
         /// </summary>
         public void copymove(string[] fromstr, string tostr, int copymovedelete)
         {
-            ShellShell.SHFILEOPSTRUCT structure1;
-            structure1 = new ShellShell.SHFILEOPSTRUCT();
-            structure1.hwnd = this.Handle;
+            ShellShell.SHFILEOPSTRUCT op = new ShellShell.SHFILEOPSTRUCT();
+            op.hwnd = this.Handle;
             if (copymovedelete == 0)
-                structure1.wFunc = ShellShell.FOFunc.FO_COPY;
+                op.wFunc = ShellShell.FOFunc.FO_COPY;
             else if (copymovedelete == 1)
-                structure1.wFunc = ShellShell.FOFunc.FO_MOVE;
+                op.wFunc = ShellShell.FOFunc.FO_MOVE;
             else if (copymovedelete == 2)
             {
                 if (MessageBox.Show("削除しますか？", "質問", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
@@ -937,23 +936,23 @@ namespace NijigenFiler
             }
             else if (copymovedelete == 3)
             {
-                structure1.wFunc = ShellShell.FOFunc.FO_RENAME;
+                op.wFunc = ShellShell.FOFunc.FO_RENAME;
             }
             for (int i = 0; i < fromstr.Length; i++)
             {
                 // SHFileOperation expects pFrom as a list of paths, each ended by a null
                 // character, with an extra null at the end. Example: "a\0b\0\0".
-                structure1.pFrom = structure1.pFrom + fromstr[i] + "\0";
+                op.pFrom = op.pFrom + fromstr[i] + "\0";
             }
-            structure1.pFrom = structure1.pFrom + '\0';
-            structure1.pTo = tostr;
+            op.pFrom = op.pFrom + '\0';
+            op.pTo = tostr;
 
             // Name collisions are resolved by the shell renaming the new copy, not by overwriting.
-            structure1.fFlags = ShellShell.FOFlags.FOF_RENAMEONCOLLISION;
-            structure1.fAnyOperationsAborted = false;
-            structure1.hNameMappings = IntPtr.Zero;
-            structure1.lpszProgressTitle = "作業中・・・";
-            ShellShell.SHFileOperation(ref structure1);
+            op.fFlags = ShellShell.FOFlags.FOF_RENAMEONCOLLISION;
+            op.fAnyOperationsAborted = false;
+            op.hNameMappings = IntPtr.Zero;
+            op.lpszProgressTitle = "作業中・・・";
+            ShellShell.SHFileOperation(ref op);
             timer1_Tick(null, null);
         }
         private void getAryFile(ref ArrayList ary, ref ArrayList ary2, String ff)
@@ -1198,10 +1197,10 @@ namespace NijigenFiler
                 mouse_move = 0;
                 if (listView1.SelectedItems.Count > 0)
                 {
-                    strsss = new string[listView1.SelectedItems.Count];
-                    for (int i = 0; i < strsss.Length; i++)
+                    dragPaths = new string[listView1.SelectedItems.Count];
+                    for (int i = 0; i < dragPaths.Length; i++)
                     {
-                        strsss[i] = System.IO.Path.Combine(listView1.SelectedItems[i].SubItems[3].Text, listView1.SelectedItems[i].Text);
+                        dragPaths[i] = System.IO.Path.Combine(listView1.SelectedItems[i].SubItems[3].Text, listView1.SelectedItems[i].Text);
                     }
                 }
             }
@@ -1285,17 +1284,17 @@ namespace NijigenFiler
                         selecthach["パスをコピー"] = "パスをコピー";
                         if (admin.Contains("send2"))
                         {
-                            ArrayList a = (ArrayList)admin["send2"];
-                            ArrayList b = (ArrayList)admin["send3"];
-                            ArrayList file = (ArrayList)admin["send1"];
+                            ArrayList labels = (ArrayList)admin["send2"];
+                            ArrayList templates = (ArrayList)admin["send3"];
+                            ArrayList programs = (ArrayList)admin["send1"];
                             int count = 0;
-                            foreach (string c in a)
+                            foreach (string label in labels)
                             {
-                                // send1, send2 and send3 are parallel lists: label, program, and
+                                // send2, send1 and send3 are parallel lists: label, program, and
                                 // an argument template.
-                                selecthach[c] = file[count].ToString();
-                                selecthach2[c] = b[count].ToString();
-                                item = new ToolStripMenuItem(c);
+                                selecthach[label] = programs[count].ToString();
+                                selecthach2[label] = templates[count].ToString();
+                                item = new ToolStripMenuItem(label);
                                 item.Click += new EventHandler(toolStripMenuItem1_Click);
                                 contextMenuStrip1.Items.Add(item);
                                 count++;
@@ -1304,13 +1303,13 @@ namespace NijigenFiler
 
                         if (admin.Contains("kakucho3" + ex))
                         {
-                            ArrayList a = (ArrayList)admin["kakucho3" + ex];
-                            ArrayList c = (ArrayList)admin["kakucho2" + ex];
+                            ArrayList labels = (ArrayList)admin["kakucho3" + ex];
+                            ArrayList programs = (ArrayList)admin["kakucho2" + ex];
                             int count = 0;
-                            foreach (string d in a)
+                            foreach (string label in labels)
                             {
-                                selecthach[d] = c[count++].ToString();
-                                item = new ToolStripMenuItem(d);
+                                selecthach[label] = programs[count++].ToString();
+                                item = new ToolStripMenuItem(label);
                                 item.Click += new EventHandler(toolStripMenuItem1_Click);
                                 contextMenuStrip1.Items.Add(item);
                             }
@@ -1332,7 +1331,7 @@ namespace NijigenFiler
             if (mouse_move == 0)
             {
                 mouse_move = 1;
-                DataObject data = new DataObject(DataFormats.FileDrop, strsss);
+                DataObject data = new DataObject(DataFormats.FileDrop, dragPaths);
                 admin["copymove3"] = this;
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                     listView1.DoDragDrop(data, DragDropEffects.Copy);
@@ -1449,9 +1448,9 @@ namespace NijigenFiler
                 if (selectMemo.Length > 0)
                 {
                     txt_comment_change = false;
-                    ListViewItem item5 = new ListViewItem(ft.retstr);
-                    item5.SubItems.Add(""); item5.SubItems.Add(""); item5.SubItems.Add(""); item5.SubItems.Add("3");
-                    listView1.Items.Insert(0, item5);
+                    ListViewItem item = new ListViewItem(ft.retstr);
+                    item.SubItems.Add(""); item.SubItems.Add(""); item.SubItems.Add(""); item.SubItems.Add("3");
+                    listView1.Items.Insert(0, item);
                     selectMemo = ft.retstr;
                     addMemoKeyList(selectMemo);
                     this.Text = selectMemo;
@@ -1571,15 +1570,15 @@ namespace NijigenFiler
                 return;
             }
 
-            int num1 = str.IndexOf(" ");
-            if (num1 >= 0) {
+            int pos = str.IndexOf(" ");
+            if (pos >= 0) {
                 if (str.StartsWith("\"")) {
                     str = str.Substring(1);
-                    num1 = str.IndexOf("\"");
-                    Process.Start(str.Substring(0, num1), str.Substring(num1 + 1));
+                    pos = str.IndexOf("\"");
+                    Process.Start(str.Substring(0, pos), str.Substring(pos + 1));
                 }
                 else {
-                    Process.Start(str.Substring(0, num1), str.Substring(num1 + 1));
+                    Process.Start(str.Substring(0, pos), str.Substring(pos + 1));
                 }
             }
             else {
@@ -1592,28 +1591,28 @@ namespace NijigenFiler
             // F5 runs the selected text or the current line, and F4 copies it.
             if (e.KeyCode == Keys.F5 || e.KeyCode == Keys.F4)
             {
-                String strrr = "";
+                String line = "";
                 if (txt_comment.SelectionLength > 0)
                 {
-                    strrr = txt_comment.SelectedText;
+                    line = txt_comment.SelectedText;
                 }
                 else
                 {
                     // The line is cut from the text around the caret, so wrapped lines and an
                     // empty note do not shift or overrun the index.
                     String[] before = txt_comment.Text.Substring(0, txt_comment.SelectionStart).Split("\n".ToCharArray());
-                    strrr = before[before.Length - 1] + txt_comment.Text.Substring(txt_comment.SelectionStart).Split("\r\n".ToCharArray())[0];
+                    line = before[before.Length - 1] + txt_comment.Text.Substring(txt_comment.SelectionStart).Split("\r\n".ToCharArray())[0];
                 }
-                    if (strrr.Length > 0)
+                    if (line.Length > 0)
                     {
-                        strrr = strrr.Trim();
+                        line = line.Trim();
                         if (e.KeyCode == Keys.F5)
                         {
-                            exec(strrr);
+                            exec(line);
                         }
                         else
                         {
-                            Clipboard.SetDataObject(strrr, true);
+                            Clipboard.SetDataObject(line, true);
                         }
                     }
             }

@@ -543,29 +543,29 @@ namespace NijigenFiler
 					// counter, so they must have equal lengths. "send3" holds a command template
 					// in which %s becomes the path.
 					if(admin.Contains("send2")){
-						ArrayList arran=(ArrayList)admin["send2"];
-						ArrayList arr1=(ArrayList)admin["send3"];
-						ArrayList arr0=(ArrayList)admin["send1"];
+						ArrayList labels=(ArrayList)admin["send2"];
+						ArrayList templates=(ArrayList)admin["send3"];
+						ArrayList programs=(ArrayList)admin["send1"];
 						int cnt=0;
-						foreach(string ss in arran){
-							selecthach[ss]=arr0[cnt].ToString();
-							selecthach2[ss]=arr1[cnt].ToString();
+						foreach(string ss in labels){
+							selecthach[ss]=programs[cnt].ToString();
+							selecthach2[ss]=templates[cnt].ToString();
 							
-							ToolStripMenuItem mi100=new ToolStripMenuItem(ss);
-							mi100.Click +=new EventHandler(this.toolStripMenuItem1_Click);
-							contextMenuStrip1.Items.Add(mi100);
+							ToolStripMenuItem mi=new ToolStripMenuItem(ss);
+							mi.Click +=new EventHandler(this.toolStripMenuItem1_Click);
+							contextMenuStrip1.Items.Add(mi);
 							cnt++;
 						}
 					}
 					if(admin.Contains("kakucho3"+ext)){
-						ArrayList arr2=(ArrayList)admin["kakucho3"+ext];
-						ArrayList arr3=(ArrayList)admin["kakucho2"+ext];
+						ArrayList labels=(ArrayList)admin["kakucho3"+ext];
+						ArrayList programs=(ArrayList)admin["kakucho2"+ext];
 						int ct=0;
-						foreach(string ss in arr2){
-							selecthach[ss]=arr3[ct++].ToString();
-							ToolStripMenuItem mi100=new ToolStripMenuItem(ss);
-							mi100.Click +=new EventHandler(this.toolStripMenuItem1_Click);
-							contextMenuStrip1.Items.Add(mi100);
+						foreach(string ss in labels){
+							selecthach[ss]=programs[ct++].ToString();
+							ToolStripMenuItem mi=new ToolStripMenuItem(ss);
+							mi.Click +=new EventHandler(this.toolStripMenuItem1_Click);
+							contextMenuStrip1.Items.Add(mi);
 							
 						}
 					}
