@@ -26,18 +26,18 @@ namespace NijigenFiler
             }
         }
 
-        int xx = 0;
-        int yy = 0;
+        int grabX = 0;
+        int grabY = 0;
 
         /// <summary>
         /// 0 while the button is held down (dragging), -1 otherwise.
         /// </summary>
-        int zz = -1;
-        int x1 = 0;
-        int y1 = 0;
+        int drag = -1;
+        int downX = 0;
+        int downY = 0;
 
 
-        Filer1 fm;	//	一覧画面のハンドル
+        Filer1 filer;	//	一覧画面のハンドル
         Hashtable ht = new Hashtable();	//	マウスイベントを有効にしているタブのリストハッシュ(キーはパス)
         bool isclose = false;
         
@@ -49,26 +49,26 @@ namespace NijigenFiler
 		public FrmBack(string h, Filer1 f) 
 		{ 
 			InitializeComponent();
-			fm = f;
+			filer = f;
 			label1.Text = h;
-			fm.Visible = false;
+			filer.Visible = false;
 			Show();
 
 		}
 
 		private void FrmBack_Load(object sender, System.EventArgs e) 
 		{ 
-			if (fm.isload)
+			if (filer.isload)
 			{
 				// The tab is sized to the label plus a 1 px margin each side and 2 px at the
 				// bottom.
-				SetBounds(fm.Location.X, fm.Location.Y, label1.Width + 2 , label1.Height + 4);
-				string[] info = (string[])fm.detail.ary1[fm.detail.get_0(fm.detail_str)];
+				SetBounds(filer.Location.X, filer.Location.Y, label1.Width + 2 , label1.Height + 4);
+				string[] info = (string[])filer.detail.ary1[filer.detail.get_0(filer.detail_str)];
 				setBackColor(info[25]);
 			}
 			else
 			{
-				string[] bk = (string[])fm.detail.ary1[fm.detail.get_0(fm.detail_str)];
+				string[] bk = (string[])filer.detail.ary1[filer.detail.get_0(filer.detail_str)];
 				int px = int.Parse(bk[2]);
 				int py = int.Parse(bk[3]);
 				int pw = int.Parse(bk[4]);
@@ -82,13 +82,13 @@ namespace NijigenFiler
 				setBackColor(bk[25]);
 			}
 
-			((FrmMain)fm.getAdmin()["owner"]).Activate();
+			((FrmMain)filer.getAdmin()["owner"]).Activate();
 		} 
 
 		private void FrmBack_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) 
 		{ 
 			// Clears the list's reference so it no longer points at a closed form.
-			fm.fb = null;
+			filer.fb = null;
 		} 
 
 		private void FrmBack_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e) 
@@ -98,31 +98,31 @@ namespace NijigenFiler
 			if (isclose)
 			{
 				isclose = false;
-				fm.Visible = false;
+				filer.Visible = false;
 				return;
 			}
 			if (e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
 				return;
 			}
-			int x_moveX = x1 - Cursor.Position.X;
-			int x_moveY = y1 - Cursor.Position.Y;
-			if (x_moveX < 0)
+			int moveX = downX - Cursor.Position.X;
+			int moveY = downY - Cursor.Position.Y;
+			if (moveX < 0)
 			{
-				x_moveX = -x_moveX;
+				moveX = -moveX;
 			}
-			if (x_moveY < 0)
+			if (moveY < 0)
 			{
-				x_moveY = -x_moveY;
+				moveY = -moveY;
 			}
 			
 			// Counts as a click only if the cursor moved less than 5 px on both axes since
 			// MouseDown; otherwise it was a drag. Example: down at (100,100), up at (103,96) gives
 			// 3 and 4, so the list is shown.
-			if (x_moveX < 5 && x_moveY < 5)
+			if (moveX < 5 && moveY < 5)
 			{
-				fm.Visible = true;
-				fm.isvsbl = true;
+				filer.Visible = true;
+				filer.isvsbl = true;
 				this.Activate();
 				isclose = true;
 			}
@@ -130,27 +130,27 @@ namespace NijigenFiler
 
 		private void FrmBack_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) 
 		{ 
-			zz = 0; 
-			xx = e.X; 
-			yy = e.Y; 
-			x1 = Cursor.Position.X;
-			y1 = Cursor.Position.Y;
+			drag = 0; 
+			grabX = e.X; 
+			grabY = e.Y; 
+			downX = Cursor.Position.X;
+			downY = Cursor.Position.Y;
 		} 
 
 		private void FrmBack_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e) 
 		{ 
-			if (zz == 0) 
+			if (drag == 0) 
 			{ 
 				// Subtracting the grab offset from MouseDown keeps the tab from jumping under the
 				// cursor. The list follows to the same top-left corner.
-				SetBounds(Cursor.Position.X - xx, Cursor.Position.Y - yy, Size.Width, Size.Height); 
-				fm.SetBounds(this.Location.X, this.Location.Y, fm.Width, fm.Height);
+				SetBounds(Cursor.Position.X - grabX, Cursor.Position.Y - grabY, Size.Width, Size.Height); 
+				filer.SetBounds(this.Location.X, this.Location.Y, filer.Width, filer.Height);
 			} 
 		} 
 
 		private void FrmBack_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) 
 		{ 
-			zz = -1; 
+			drag = -1; 
 		} 
 
 		private void FrmBack_MouseLeave(object sender, System.EventArgs e) 
@@ -211,18 +211,18 @@ namespace NijigenFiler
 			string key = sender.ToString();
 			if (ht.ContainsKey(key))
 			{
-				fm.execute(ht[key].ToString(), null);
+				filer.execute(ht[key].ToString(), null);
 			}
 			else
 			{
 				if (setBackColor(key))
 				{
-					((string[])fm.detail.ary1[fm.detail.get_0(fm.detail_str)])[25] = key;
-					fm.fbColor = key;
+					((string[])filer.detail.ary1[filer.detail.get_0(filer.detail_str)])[25] = key;
+					filer.fbColor = key;
 				}
 				else
 				{
-					fm.Btn_Explore_Click(null, null);
+					filer.Btn_Explore_Click(null, null);
 				}
 			}
 		}
@@ -250,9 +250,9 @@ namespace NijigenFiler
 			ToolStripMenuItem mytsmai = new ToolStripMenuItem("Menu1");
 			
 
-			string[] lines = fm.gettxtDir().Split('\t');
+			string[] lines = filer.gettxtDir().Split('\t');
 			ht.Clear();
-			fm.getFilter("");
+			filer.getFilter("");
 		}
 
         protected override void Dispose(bool disposing)
