@@ -32,11 +32,11 @@ namespace NijigenFiler
         private int[] intrecent = new int[31];
         public string selectMemo = "";
         /// <summary>
-        /// lc1 is the sort direction (1 or -1) and lc2 is the sort column. Column 4 holds the
+        /// sortOrder is the sort direction (1 or -1). Column 4, the default sortColumn, holds the
         /// hidden SEQ key.
         /// </summary>
-        private int lc1 = 1;
-        private int lc2 = 4;
+        private int sortOrder = 1;
+        private int sortColumn = 4;
         private ArrayList strMemoKeyList = new ArrayList();
         public string fbColor = "";
         /// <summary>
@@ -54,8 +54,8 @@ namespace NijigenFiler
         private int mouse_move = -1;
         private string selectstr = "";
         private String[] dragPaths;
-        private Hashtable selecthach = new Hashtable();
-        private Hashtable selecthach2 = new Hashtable();
+        private Hashtable menuActions = new Hashtable();
+        private Hashtable menuTemplates = new Hashtable();
         private System.Windows.Forms.ImageList imageList1;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.ListView listView1;
@@ -168,12 +168,12 @@ namespace NijigenFiler
             if (p[27] != null && p[27].Equals("hide"))
                 isvsbl = false;
 
-            lc1 = 1; lc2 = 4;
+            sortOrder = 1; sortColumn = 4;
             // If the saved sort settings cannot be parsed, the defaults set just above are kept.
             try
             {
-                lc1 = int.Parse(p[8]);
-                lc2 = int.Parse(p[9]);
+                sortOrder = int.Parse(p[8]);
+                sortColumn = int.Parse(p[9]);
             }
             catch (Exception)
             {
@@ -225,8 +225,8 @@ namespace NijigenFiler
             ret[6] = this.cmbfilter1.Text;
 
             ret[7] = this.splitContainer1.SplitterDistance.ToString();
-            ret[8] = lc1.ToString();
-            ret[9] = lc2.ToString();
+            ret[8] = sortOrder.ToString();
+            ret[9] = sortColumn.ToString();
             ret[10] = selectMemo;
             ret[11] = this.chkF.Checked ? "o" : "x";
             ret[25] = fbColor;
@@ -259,7 +259,7 @@ namespace NijigenFiler
             FrmMain fm = (FrmMain)admin["owner"];
             string[] p = (string[])detail.ary1[detail.get_0(detail_str)];
             return new string[]{ detail_str, p[1], fb.Location.X.ToString(),
-                                 fb.Location.Y.ToString(), p[4], p[5], p[6], p[7], lc1.ToString(), lc2.ToString(), selectMemo, p[11],
+                                 fb.Location.Y.ToString(), p[4], p[5], p[6], p[7], sortOrder.ToString(), sortColumn.ToString(), selectMemo, p[11],
                                  null, null, null, null, null, null, null, null, null, null, null, null, null, p[25], p[26], p[27], p[28],
                                  detail.ary2[detail.get_0(detail_str)].ToString()
             };
@@ -564,7 +564,7 @@ namespace NijigenFiler
                 this.listView1.AutoResizeColumn(1, System.Windows.Forms.ColumnHeaderAutoResizeStyle.ColumnContent);
                 this.listView1.AutoResizeColumn(2, System.Windows.Forms.ColumnHeaderAutoResizeStyle.ColumnContent);
                 // The comparer takes the column first and the direction second.
-                this.listView1.ListViewItemSorter = new ListViewItemComparer(lc2, lc1);
+                this.listView1.ListViewItemSorter = new ListViewItemComparer(sortColumn, sortOrder);
             }
             catch
             {
@@ -725,7 +725,7 @@ namespace NijigenFiler
             try
             {
                 FrmMain fm = (FrmMain)admin["owner"];
-                fm.exec();
+                fm.resetEndminute();
                 setInterval(true);
                 intrecent[0]++;
                 lblCnt.Text = "" + (int.Parse(lblCnt.Text) + 1);
@@ -1231,11 +1231,11 @@ namespace NijigenFiler
         private void listView1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             // No selection gives folder actions. A selected folder opens a new window for it. A
-            // selected file gives a menu of actions, each one resolved through selecthach.
+            // selected file gives a menu of actions, each one resolved through menuActions.
             if (e.Button == MouseButtons.Right && mouse_move == 0)
             {
                 mouse_move = 1;
-                    selecthach.Clear();
+                    menuActions.Clear();
                     contextMenuStrip1.Items.Clear();
                 if (listView1.SelectedItems.Count == 0)
                 {
@@ -1246,9 +1246,9 @@ namespace NijigenFiler
                     item.Click += new EventHandler(toolStripMenuItem1_Click);
                     item1.Click += new EventHandler(toolStripMenuItem1_Click);
                     item2.Click += new EventHandler(toolStripMenuItem1_Click);
-                    selecthach["フォルダ作成"] = "フォルダ作成";
-                    selecthach["パスをコピー"] = "パスをコピー";
-                    selecthach["貼付け"] = "貼付け";
+                    menuActions["フォルダ作成"] = "フォルダ作成";
+                    menuActions["パスをコピー"] = "パスをコピー";
+                    menuActions["貼付け"] = "貼付け";
                     contextMenuStrip1.Items.Add(item);
                     contextMenuStrip1.Items.Add(item1);
                     contextMenuStrip1.Items.Add(item2);
@@ -1279,9 +1279,9 @@ namespace NijigenFiler
                         contextMenuStrip1.Items.Add(item);
                         contextMenuStrip1.Items.Add(item0);
                         contextMenuStrip1.Items.Add(item1);
-                        selecthach["実行"] = "実行";
-                        selecthach["Explorer"] = "Explorer";
-                        selecthach["パスをコピー"] = "パスをコピー";
+                        menuActions["実行"] = "実行";
+                        menuActions["Explorer"] = "Explorer";
+                        menuActions["パスをコピー"] = "パスをコピー";
                         if (admin.Contains("send2"))
                         {
                             ArrayList labels = (ArrayList)admin["send2"];
@@ -1292,8 +1292,8 @@ namespace NijigenFiler
                             {
                                 // send2, send1 and send3 are parallel lists: label, program, and
                                 // an argument template.
-                                selecthach[label] = programs[count].ToString();
-                                selecthach2[label] = templates[count].ToString();
+                                menuActions[label] = programs[count].ToString();
+                                menuTemplates[label] = templates[count].ToString();
                                 item = new ToolStripMenuItem(label);
                                 item.Click += new EventHandler(toolStripMenuItem1_Click);
                                 contextMenuStrip1.Items.Add(item);
@@ -1308,7 +1308,7 @@ namespace NijigenFiler
                             int count = 0;
                             foreach (string label in labels)
                             {
-                                selecthach[label] = programs[count++].ToString();
+                                menuActions[label] = programs[count++].ToString();
                                 item = new ToolStripMenuItem(label);
                                 item.Click += new EventHandler(toolStripMenuItem1_Click);
                                 contextMenuStrip1.Items.Add(item);
@@ -1348,13 +1348,13 @@ namespace NijigenFiler
         {
             string tmpstr = sender.ToString();
             string tmpstr2 = selectstr;
-            if (selecthach2.Contains(tmpstr))
+            if (menuTemplates.Contains(tmpstr))
             {
                 if (tmpstr2.Contains(" "))
                     tmpstr2 = "\"" + tmpstr2 + "\"";
-                tmpstr2 = selecthach2[tmpstr].ToString().Replace("%s", tmpstr2);
+                tmpstr2 = menuTemplates[tmpstr].ToString().Replace("%s", tmpstr2);
             }
-            execute(tmpstr2, selecthach[sender.ToString()].ToString());
+            execute(tmpstr2, menuActions[sender.ToString()].ToString());
         }
 
         /// <summary>
@@ -1390,7 +1390,7 @@ namespace NijigenFiler
                             f.Show();
                             admin["FrmPrev"] = f;
                         }
-                        ((FrmPrev)admin["FrmPrev"]).setdate(str);
+                        ((FrmPrev)admin["FrmPrev"]).setfile(str);
                     }
                     this.Focus();
                     // For a multi-folder window the title follows the selected item's folder, so
@@ -1530,14 +1530,14 @@ namespace NijigenFiler
         {
             // Clicking the same column flips the direction. Clicking a new column sorts it
             // ascending.
-            if (lc2 == e.Column)
-                lc1 = -lc1;
+            if (sortColumn == e.Column)
+                sortOrder = -sortOrder;
             else
             {
-                lc2 = e.Column;
-                lc1 = 1;
+                sortColumn = e.Column;
+                sortOrder = 1;
             }
-            this.listView1.ListViewItemSorter = new ListViewItemComparer(e.Column, lc1);
+            this.listView1.ListViewItemSorter = new ListViewItemComparer(e.Column, sortOrder);
         }
 
         /// <summary>
@@ -1563,7 +1563,7 @@ namespace NijigenFiler
         private void exec(String str)
         {
             FrmMain f = (FrmMain)admin["owner"];
-            f.exec();
+            f.resetEndminute();
             if (((ComboBox)admin["cmb_Prj"]).Items.Contains(str))
             {
                 f.project(str);

@@ -34,8 +34,8 @@ namespace NijigenFiler
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ColumnHeader columnHeader3;
 		private ContextMenuStrip contextMenuStrip1;
-		private Hashtable selecthach=new Hashtable();
-		private Hashtable selecthach2=new Hashtable();
+		private Hashtable menuActions=new Hashtable();
+		private Hashtable menuTemplates=new Hashtable();
 		private string selectstr="";
 		private ContextMenuStrip contextMenuStrip2;
 		/// <summary>
@@ -239,7 +239,7 @@ namespace NijigenFiler
 		/// </summary>
 		private void execute(string str){
 			admin["endminute2"]="endminute2";
-			fm.exec();
+			fm.resetEndminute();
 			
 			//プロジェクトか？
 			if(cmbprj.Count!=cmb_Prj.Items.Count){
@@ -428,7 +428,7 @@ namespace NijigenFiler
 						admin["FrmPrev"]=frm;
 					}
 					if(admin.Contains("FrmPrev")){
-						((FrmPrev)admin["FrmPrev"]).setdate(path);
+						((FrmPrev)admin["FrmPrev"]).setfile(path);
 					}
 				}
 			}
@@ -496,21 +496,21 @@ namespace NijigenFiler
 			//右クリック
 			if(e.Button==MouseButtons.Right){
 				
-				selecthach.Clear();
+				menuActions.Clear();
 				this.contextMenuStrip1.Items.Clear();
 				if(listView1.SelectedItems.Count==0){
 					//フォルダ作成
 					ToolStripMenuItem mi1=new ToolStripMenuItem("フォルダ作成");
 					mi1.Click +=new EventHandler(this.toolStripMenuItem1_Click);
-					selecthach["フォルダ作成"]="フォルダ作成";
+					menuActions["フォルダ作成"]="フォルダ作成";
 					//パスをコピー
 					ToolStripMenuItem mi2=new ToolStripMenuItem("パスをコピー");
 					mi2.Click +=new EventHandler(this.toolStripMenuItem1_Click);
-					selecthach["パスをコピー"]="パスをコピー";
+					menuActions["パスをコピー"]="パスをコピー";
 					//貼付け
 					ToolStripMenuItem mi3=new ToolStripMenuItem("貼付け");
 					mi3.Click +=new EventHandler(this.toolStripMenuItem1_Click);
-					selecthach["貼付け"]="貼付け";
+					menuActions["貼付け"]="貼付け";
 
 					contextMenuStrip1.Items.Add(mi1);
 					contextMenuStrip1.Items.Add(mi2);
@@ -536,9 +536,9 @@ namespace NijigenFiler
 					contextMenuStrip1.Items.Add(mi1);
 					contextMenuStrip1.Items.Add(mi2);
 					contextMenuStrip1.Items.Add(mi3);		
-					selecthach["実行"]="実行";
-					selecthach["Explorer"]="Explorer";
-					selecthach["パスをコピー"]="パスをコピー";
+					menuActions["実行"]="実行";
+					menuActions["Explorer"]="Explorer";
+					menuActions["パスをコピー"]="パスをコピー";
 					// "send1", "send2" and "send3" are read as parallel lists indexed by the same
 					// counter, so they must have equal lengths. "send3" holds a command template
 					// in which %s becomes the path.
@@ -548,8 +548,8 @@ namespace NijigenFiler
 						ArrayList programs=(ArrayList)admin["send1"];
 						int cnt=0;
 						foreach(string ss in labels){
-							selecthach[ss]=programs[cnt].ToString();
-							selecthach2[ss]=templates[cnt].ToString();
+							menuActions[ss]=programs[cnt].ToString();
+							menuTemplates[ss]=templates[cnt].ToString();
 							
 							ToolStripMenuItem mi=new ToolStripMenuItem(ss);
 							mi.Click +=new EventHandler(this.toolStripMenuItem1_Click);
@@ -562,7 +562,7 @@ namespace NijigenFiler
 						ArrayList programs=(ArrayList)admin["kakucho2"+ext];
 						int ct=0;
 						foreach(string ss in labels){
-							selecthach[ss]=programs[ct++].ToString();
+							menuActions[ss]=programs[ct++].ToString();
 							ToolStripMenuItem mi=new ToolStripMenuItem(ss);
 							mi.Click +=new EventHandler(this.toolStripMenuItem1_Click);
 							contextMenuStrip1.Items.Add(mi);
@@ -578,15 +578,15 @@ namespace NijigenFiler
 		private void toolStripMenuItem1_Click(object sender,EventArgs e){
 			string way=sender.ToString();
 			string str=selectstr;
-			if(selecthach2.Contains(way)){
+			if(menuTemplates.Contains(way)){
 				// The path is quoted only when it has a space, so it stays one argument after
 				// substitution into the template.
 				if(str.Contains(" ")){
 					str="\""+str+"\"";
 				}
-				str=selecthach2[way].ToString().Replace("%s",str);
+				str=menuTemplates[way].ToString().Replace("%s",str);
 			}
-			execute(str,selecthach[way].ToString());		
+			execute(str,menuActions[way].ToString());		
 		}
 		
 		/// <summary>

@@ -21,11 +21,11 @@ namespace NijigenFiler
 		private int ht_i = 0;
 		private String inifilepath = "";
 		private ArrayList arydata = new ArrayList();
-		private int endminute;
 		/// <summary>
 		/// The idle countdown is in minutes: timer1 ticks every 60000 ms and each tick takes one
 		/// off, so 30 closes the app after about 30 ticks without a reset.
 		/// </summary>
+		private int endminute;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Button Btn_new;
 		private System.Windows.Forms.ComboBox cmb_Prj;
@@ -376,7 +376,7 @@ namespace NijigenFiler
 			if (ts.TotalSeconds > 3)
 			{
 				actFlg = now;
-				exec();
+				resetEndminute();
 
 				for (int i = 0; i < detail.ary0.Count; i++)
 				{
@@ -437,7 +437,7 @@ namespace NijigenFiler
 		//プロジェクトを開く（なければ新規作成）
 		public void project(String strstr)
 		{
-			exec();
+			resetEndminute();
 			admin["newopen"] = false;
 			// Setting this marker makes the next timer tick reload endminute from the settings and
 			// drop the marker, so opening a project restarts the idle countdown.
@@ -764,7 +764,7 @@ namespace NijigenFiler
 
 		//---------------------------------------
 
-		public void exec()
+		public void resetEndminute()
 		{
 			try
 			{

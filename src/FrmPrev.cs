@@ -45,7 +45,7 @@ namespace NijigenFiler
 			catch { }
 		}
 
-		public void setdate(string path)
+		public void setfile(string path)
 		{
 			string text;
 			try

@@ -29,7 +29,7 @@ namespace Filer.Tests
 			Assert.Equal(new[] { d1, d2 }, w.Select(f => f.gettxtDir()));
 			Assert.Equal(new System.Drawing.Point(150, 160), w[0].Location);
 			Assert.Equal("コメント\r\n\t二行目", H.Get<TextBox>(w[0], "txt_comment").Text);
-			Assert.Equal(2, H.Get<int>(w[1], "lc2"));
+			Assert.Equal(2, H.Get<int>(w[1], "sortColumn"));
 			Assert.Contains("日本語の名前.txt", H.Names(w[1]));
 			fm.Close();
 		}
