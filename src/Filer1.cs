@@ -206,11 +206,9 @@ namespace NijigenFiler
         {
             if (!isload) return getdata2();
 
-            string count;
-            DateTime dt = DateTime.Now;
             // The counts are saved with today's date so Load can shift them by the number of days
             // that have passed.
-            count = dt.ToString("yyyy/MM/dd");
+            string count = DateTime.Now.ToString("yyyy/MM/dd");
             foreach (int c in intrecent)
                 count += " " + c.ToString();
             // Slots 12 to 24 are left null. Index 29 holds either the note keys or the comment
@@ -235,7 +233,6 @@ namespace NijigenFiler
             ret[28] = this.lbl_LastExecute.Text;
             if (selectMemo.Length > 0)
             {
-                FrmMain fm = (FrmMain)admin["owner"];
                 string str = "";
                 foreach (string s in strMemoKeyList)
                 {
@@ -256,7 +253,6 @@ namespace NijigenFiler
         /// </summary>
         public string[] getdata2()
         {
-            FrmMain fm = (FrmMain)admin["owner"];
             string[] p = (string[])detail.ary1[detail.get_0(detail_str)];
             return new string[]{ detail_str, p[1], fb.Location.X.ToString(),
                                  fb.Location.Y.ToString(), p[4], p[5], p[6], p[7], sortOrder.ToString(), sortColumn.ToString(), selectMemo, p[11],
@@ -672,8 +668,7 @@ namespace NijigenFiler
             // was deleted through BtnDel.
             if (!(admin.ContainsKey("end")) && !isclose)
             {
-                Form form2 = (Form)admin["owner"];
-                form2.Close();
+                ((Form)admin["owner"]).Close();
             }
             try
             {
@@ -1066,7 +1061,7 @@ namespace NijigenFiler
                 string[] strs = new string[listView1.SelectedItems.Count];
                 for (int i = 0; i < strs.Length; i++)
                 {
-                    strs[i] = System.IO.Path.Combine(listView1.SelectedItems[i].SubItems[3].Text, listView1.SelectedItems[i].Text); ;
+                    strs[i] = System.IO.Path.Combine(listView1.SelectedItems[i].SubItems[3].Text, listView1.SelectedItems[i].Text);
                 }
                 if (e.KeyCode == Keys.Delete)
                 {
@@ -1224,7 +1219,7 @@ namespace NijigenFiler
         private void cmbfilter1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
             // This swallows Escape so it does not beep. KeyDown has already cleared the filter.
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
                 e.Handled = true;
         }
 

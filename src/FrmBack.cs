@@ -246,11 +246,7 @@ namespace NijigenFiler
 			contextMenuStrip1.Items[contextMenuStrip1.Items.Count - 1].Click += new System.EventHandler(this.toolStripMenuItem1_Click);
 			contextMenuStrip1.Items.Add("Default");
 			contextMenuStrip1.Items[contextMenuStrip1.Items.Count - 1].Click += new System.EventHandler(this.toolStripMenuItem1_Click);
-			
-			ToolStripMenuItem mytsmai = new ToolStripMenuItem("Menu1");
-			
 
-			string[] lines = filer.gettxtDir().Split('\t');
 			ht.Clear();
 			filer.getFilter("");
 		}

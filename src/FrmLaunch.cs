@@ -332,7 +332,7 @@ namespace NijigenFiler
 		private void textBox1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// Suppresses the beep for Enter and Escape, which KeyDown already handles.
-			if(e.KeyChar=='\r' || e.KeyChar==27){
+			if(e.KeyChar=='\r' || e.KeyChar==(char)Keys.Escape){
 				e.Handled=true;
 			}
 		}
