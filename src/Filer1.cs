@@ -950,19 +950,19 @@ namespace NijigenFiler
             ShellShell.SHFileOperation(ref op);
             timer1_Tick(null, null);
         }
-        private void getAryFile(ref ArrayList ary, ref ArrayList ary2, String ff)
+        private void getAryFile(ref ArrayList ary, ref ArrayList ary2, String path)
         {
-            DirectoryInfo dir = new DirectoryInfo(ff);
+            DirectoryInfo dir = new DirectoryInfo(path);
             foreach (DirectoryInfo d in dir.GetDirectories())
             {
                 String s = d.LastWriteTime.ToString("yyyy/MM/dd HH:mm");
                 ary.Add(d.Name);
                 ary2.Add(s);
             }
-            foreach (FileInfo ff2 in dir.GetFiles())
+            foreach (FileInfo ff in dir.GetFiles())
             {
-                ary.Add(ff2.Name);
-                ary2.Add(ff2.LastWriteTime.ToString("yyyy/MM/dd HH:mm"));
+                ary.Add(ff.Name);
+                ary2.Add(ff.LastWriteTime.ToString("yyyy/MM/dd HH:mm"));
             }
         }
         /// <summary>
@@ -987,8 +987,8 @@ namespace NijigenFiler
                         }
                         ArrayList ary = new ArrayList();
                         ArrayList ary2 = new ArrayList();
-                        foreach (String ff in txtDir.Text.Split("\t".ToCharArray()))
-                            getAryFile(ref ary, ref ary2, ff);
+                        foreach (String path in txtDir.Text.Split("\t".ToCharArray()))
+                            getAryFile(ref ary, ref ary2, path);
                         ary.Sort();
 
                         // A different count, a changed name in sorted order, or a listed time
